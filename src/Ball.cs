@@ -112,9 +112,8 @@ public class Ball : MonoBehaviour
             Destroy(Instantiate(destroyBrickParticle, other.transform.position, other.transform.rotation).gameObject, 2.5f);
             gm.UpdateScore(other.gameObject.GetComponent<Brick>().points);
             gm.UpdateNumberOfBricks();
-            // The brick lingers for 2.5 seconds before removal, so its collider can still be hit
-            // and counted again meanwhile.
-            Destroy(other.gameObject, 2.5f);
+            // The brick goes at once, so it is scored and counted only once.
+            Destroy(other.gameObject);
 
         }
        

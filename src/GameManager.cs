@@ -52,12 +52,11 @@ public class GameManager : MonoBehaviour
         score += points;
         scoreText.text = "" + score;
 
-        // At 500 the score wraps: from 490, 20 points gives 510, then 510 - 500 + 20 = 30, and one
-        // extra life is granted.
+        // At 500 the score wraps: from 490, 20 points gives 510, shown as 10, and one extra life is
+        // granted.
         if (score >= 500)
         {
             score -= 500;
-            score += points;
             scoreText.text = "" + score;
             pointsToExtraLife.Invoke();
             extraLife();
@@ -104,7 +103,8 @@ public class GameManager : MonoBehaviour
         int levelNumber = Random.Range(0, SpawnNewLevel.Length);
         Transform newBricks = Instantiate(SpawnNewLevel[levelNumber], transform.position, transform.rotation);
         RandomlyChosenLevel = newBricks;
-        // Recounts by tag, so bricks from the old layout that still exist are included.
+        // Recounts by tag; hit bricks are already gone, but the old layout goes only at the end of
+        // the frame, so bricks of it that were never hit are included.
         numberOfBricks = GameObject.FindGameObjectsWithTag("Brick").Length;
 
     }
