@@ -57,8 +57,8 @@ public class Level1
                 ball.SendMessage("OnTriggerEnter2D", target.GetComponent<Collider2D>());
                 target.SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
                 break;
-            case "click" when target?.GetComponent<Button>() != null:
-                if (target.GetComponent<Button>().interactable) target.GetComponent<Button>().onClick.Invoke();
+            case "click" when target?.GetComponent<Button>() is Button button:
+                if (button.interactable) button.onClick.Invoke();
                 break;
             default:
                 return "no such command or object: " + line;
