@@ -32,7 +32,8 @@ public class IncreaseAudio : MonoBehaviour
     {
 
 
-        while (audioSource.volume < newVolume)
+        // Volume stops at 1, so the rise also ends there.
+        while (audioSource.volume < newVolume && audioSource.volume < 1f)
         {
             // With the default 30, volume rises one unit every 30 seconds; a 0.3 increase takes
             // about 9 seconds.

@@ -149,7 +149,9 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
-        public float pitch = 1, volume = 1;
+        public float pitch = 1;
+        float level = 1;
+        public float volume { get => level; set => level = Math.Clamp(value, 0f, 1f); }
         public bool isPlaying;
         public void Play() => isPlaying = true;
     }
