@@ -126,8 +126,8 @@ public class Ball : MonoBehaviour
     /// </summary>
     private void IncreaseAudioPitch()
     {
-        audioHit.pitch = (pitchAudioHit + 0.02f);
-        pitchAudioHit = (audioHit.pitch);
+        audioHit.pitch = pitchAudioHit + 0.02f;
+        pitchAudioHit = audioHit.pitch;
     }
 
     public void ResetAudioPitch()
