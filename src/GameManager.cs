@@ -101,8 +101,7 @@ public class GameManager : MonoBehaviour
     public void CreateNewLevel()
     {
         int levelNumber = Random.Range(0, SpawnNewLevel.Length);
-        Transform newBricks = Instantiate(SpawnNewLevel[levelNumber], transform.position, transform.rotation);
-        RandomlyChosenLevel = newBricks;
+        RandomlyChosenLevel = Instantiate(SpawnNewLevel[levelNumber], transform.position, transform.rotation);
         // Recounts by tag; hit bricks are already gone, but the old layout goes only at the end of
         // the frame, so bricks of it that were never hit are included.
         numberOfBricks = GameObject.FindGameObjectsWithTag("Brick").Length;

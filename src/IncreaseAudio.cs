@@ -10,16 +10,14 @@ public class IncreaseAudio : MonoBehaviour
     [TextArea]
     public string description;
     public AudioSource audioSource;
-    private float currentVolume;
     private float newVolume;
     public float increaseAmount;
 
     public void increaseVolume()
     {
-        currentVolume = audioSource.volume;
         // The target is fixed at call time, so a later call restarts from the volume reached by
         // then.
-        newVolume = currentVolume + increaseAmount;
+        newVolume = audioSource.volume + increaseAmount;
         StartCoroutine("increaseAudio");
     }
 

@@ -6,13 +6,11 @@ using UnityEngine;
 public class IncreasePitch : MonoBehaviour
 {
     public AudioSource audioSource;
-    private float currentPitch;
     public float increaseAmount;
 
     public void increasePitch()
     {
-        currentPitch = audioSource.pitch;
-        audioSource.pitch = currentPitch + increaseAmount;
+        audioSource.pitch += increaseAmount;
 
 
     }
