@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the game's jobs through the Level1 scene, driven by the stand-in's frames, input and
+/// Plays the game through the Level1 scene, driven by the stand-in's frames, input and
 /// contacts as the start drives them.
 /// </summary>
 public class GameTests
